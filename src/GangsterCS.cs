@@ -431,7 +431,7 @@ public class GangsterCS : MonoBehaviour {
 					// Random.Range(int, int) excludes the max, hence the +1 in this and the other
 					// variant picks. Each pick relies on the enum members between the two bounds
 					// being the variants.
-					gIdle = (IDLECS)Random.Range((int)IDLECS.stand_idle, (int)IDLECS.reload+1);
+					gIdle = (IDLECS)Random.Range((int)IDLECS.idle, (int)IDLECS.crouch_idle+1);
 				}
 				PlayAnim(""+gIdle);
 			break;
@@ -462,13 +462,13 @@ public class GangsterCS : MonoBehaviour {
 			case GangsterStateCS.Die:
 				// The death animation is picked and played once. Later frames do nothing.
 				if (gDie == DIECS.None) {
-					gDie = (DIECS)Random.Range((int)DIECS.Gunshot_Head, (int)DIECS.Ground_Death+1);
+					gDie = (DIECS)Random.Range((int)DIECS.death_crouch, (int)DIECS.death3+1);
 					PlayAnim(""+gDie);
 				}
 			break;
 			case GangsterStateCS.ReadyFight:
 				if (gReadyFight == READYFIGHTCS.None) {
-					gReadyFight = (READYFIGHTCS)Random.Range((int)READYFIGHTCS.Idle, (int)READYFIGHTCS.Crouch+1);
+					gReadyFight = (READYFIGHTCS)Random.Range((int)READYFIGHTCS.idle, (int)READYFIGHTCS.crouch_idle+1);
 				}
 				PlayAnim(""+gReadyFight);
 			break;

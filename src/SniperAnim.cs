@@ -34,13 +34,13 @@ public class SniperAnim : MonoBehaviour {
 	public void reload(){
 		// The bomb has no reload animation; shooting stays blocked until Update sees no animation
 		// playing.
-		if(GameData.curSelectedGun == (int)(GunIndex.Bomb)){
+		if(GameData.curSelectedGun == (int)(GUNS.BOMB)){
 			bShoot = false;
 			return;
 		}
 
 		// M3 loads shells one by one: four inserts every 0.5 s, then draw at 2.5 s.
-		if(GameData.curSelectedGun == (int)(GunIndex.M3)){
+		if(GameData.curSelectedGun == (int)(GUNS.Spas12ex2_2)){
 			bShoot = true;
 
 			m3StartReload();
@@ -61,7 +61,7 @@ public class SniperAnim : MonoBehaviour {
 	}
 	
 	public void draw(){
-		if(GameData.curSelectedGun == (int)(GunIndex.Bomb)){
+		if(GameData.curSelectedGun == (int)(GUNS.BOMB)){
 			DeployBomb();
 			return ;
 		}
@@ -81,13 +81,13 @@ public class SniperAnim : MonoBehaviour {
 		
 		animation.Play("draw");
 
-		if(GameData.curSelectedGun == (int)(GunIndex.M3)){
+		if(GameData.curSelectedGun == (int)(GUNS.Spas12ex2_2)){
 			SendMessageUpwards("BoltpullSound",SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
 	public void shoot1(){
-		if(GameData.curSelectedGun == (int)(GunIndex.Bomb)){
+		if(GameData.curSelectedGun == (int)(GUNS.BOMB)){
 			PullinBomb();
 			return ;
 		}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Touch input: lSize is the size of a touch, set from the equipped gloves.
+/// </summary>
+public class FingerEvent {
+	public static float lSize = 15f;
+}
