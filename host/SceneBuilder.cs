@@ -84,7 +84,7 @@ public class SceneBuilder
         Fill(gun.AddComponent<M4SoundController>(), null);
 
         foreach (Type t in typeof(StoreC).Assembly.GetTypes().Where(t => t.Name.EndsWith("SoundController") && !t.Name.StartsWith("GameSound")
-                 && t != typeof(M4SoundController)))
+                 && t != typeof(M4SoundController) && t != typeof(GangsterSoundController)))
             Fill(Root(t.Name).Attach((Component)Activator.CreateInstance(t)), null);
 
         for (int map = 1; map <= 5; map++)
@@ -112,6 +112,7 @@ public class SceneBuilder
             Fill(gangster.AddComponent<GangsterCS>(), gangster);
             gangster.GetComponent<GangsterCS>().fireEffect.AddComponent<ParticleSystem>();
             gangster.AddComponent<GangsterAnimNew>();
+            Fill(gangster.AddComponent<GangsterSoundController>(), gangster);
             gangster.AddComponent<NavMeshAgent>();
             gangster.AddComponent<CharacterController>();
             AddClips(gangster.AddComponent<Animation>(), GangsterClips.Concat(GangsterClips.Select(c => c + "_m")).ToArray());
