@@ -51,11 +51,11 @@ public class SceneBuilder
 
     public T Get<T>() where T : class { return game.GetComponent<T>(); }
 
-    /// <summary>A blank made for a field ("StoreC.coins" or "coins"), or a live object of that name.</summary>
+    /// <summary>A blank made for a field ("StoreC.coins" or "coins"), or an object of that name, shown or hidden.</summary>
     public GameObject Find(string name)
     {
         Object o = labels.FirstOrDefault(p => p.Value == name).Key ?? labels.FirstOrDefault(p => p.Value.EndsWith("." + name)).Key;
-        return o as GameObject ?? (o as Component)?.gameObject ?? GameObject.Find(name);
+        return o as GameObject ?? (o as Component)?.gameObject ?? Engine.SceneObjects.FirstOrDefault(g => g.name == name);
     }
 
     void BuildAll()

@@ -10,7 +10,7 @@ public class Player : MonoBehaviour {
 	public static float ShootingInterval = 0.1f;
 
 	float fullLifeValue = 100f;
-	bool bShoot = true;
+	public bool bShoot = true;
 
 	void Start () {
 		Messenger.AddListener("startGame", startGame);

@@ -1140,9 +1140,9 @@ public class StoreC : MonoBehaviour
             int r = GameData.Buy(1, GameData.suitePrice[1]);
             if (r > 0)
             {
-                GameData.savePropCount((int)PropsClassify.Grenade, 1, GameData.GrenadeCP[0, 2] + 5, true);
-                GameData.savePropCount((int)PropsClassify.Armor, 1, GameData.ArmorCP[0, 2] + 2, true);
-                GameData.savePropCount((int)PropsClassify.Gloves, 1, GameData.GlovesCP[0, 2] + 2, true);
+                GameData.savePropCount((int)PropsClassify.Grenade, 1, GameData.GrenadeCP[0, 1] + 5, true);
+                GameData.savePropCount((int)PropsClassify.Armor, 1, GameData.ArmorCP[0, 1] + 2, true);
+                GameData.savePropCount((int)PropsClassify.Gloves, 1, GameData.GlovesCP[0, 1] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 5, true);
                
@@ -1153,9 +1153,9 @@ public class StoreC : MonoBehaviour
             int r = GameData.Buy(1, GameData.suitePrice[2]);
             if (r > 0)
             {
-                GameData.savePropCount((int)PropsClassify.Grenade, 0, GameData.GrenadeCP[0, 2] + 5, true);
-                GameData.savePropCount((int)PropsClassify.Armor, 0, GameData.ArmorCP[0, 2] + 2, true);
-                GameData.savePropCount((int)PropsClassify.Gloves, 0, GameData.GlovesCP[0, 2] + 2, true);
+                GameData.savePropCount((int)PropsClassify.Grenade, 0, GameData.GrenadeCP[0, 0] + 5, true);
+                GameData.savePropCount((int)PropsClassify.Armor, 0, GameData.ArmorCP[0, 0] + 2, true);
+                GameData.savePropCount((int)PropsClassify.Gloves, 0, GameData.GlovesCP[0, 0] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 5, true);
                
@@ -1179,9 +1179,9 @@ public class StoreC : MonoBehaviour
             int r = GameData.Buy(1, GameData.suitePrice[4]);
             if (r > 0)
             {
-                GameData.savePropCount((int)PropsClassify.Grenade, 1, GameData.GrenadeCP[0, 2] + 10, true);
-                GameData.savePropCount((int)PropsClassify.Armor, 1, GameData.ArmorCP[0, 2] + 5, true);
-                GameData.savePropCount((int)PropsClassify.Gloves, 1, GameData.GlovesCP[0, 2] + 5, true);
+                GameData.savePropCount((int)PropsClassify.Grenade, 1, GameData.GrenadeCP[0, 1] + 10, true);
+                GameData.savePropCount((int)PropsClassify.Armor, 1, GameData.ArmorCP[0, 1] + 5, true);
+                GameData.savePropCount((int)PropsClassify.Gloves, 1, GameData.GlovesCP[0, 1] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 10, true);
                
@@ -1192,9 +1192,9 @@ public class StoreC : MonoBehaviour
             int r = GameData.Buy(1, GameData.suitePrice[5]);
             if (r > 0)
             {
-                GameData.savePropCount((int)PropsClassify.Grenade, 0, GameData.GrenadeCP[0, 2] + 10, true);
-                GameData.savePropCount((int)PropsClassify.Armor, 0, GameData.ArmorCP[0, 2] + 5, true);
-                GameData.savePropCount((int)PropsClassify.Gloves, 0, GameData.GlovesCP[0, 2] + 5, true);
+                GameData.savePropCount((int)PropsClassify.Grenade, 0, GameData.GrenadeCP[0, 0] + 10, true);
+                GameData.savePropCount((int)PropsClassify.Armor, 0, GameData.ArmorCP[0, 0] + 5, true);
+                GameData.savePropCount((int)PropsClassify.Gloves, 0, GameData.GlovesCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 10, true);
                

@@ -37,7 +37,14 @@ public class UIAtlas : MonoBehaviour
 
 public class UISlider : UIWidget
 {
-    public float sliderValue;
+    float value;
+
+    /// <summary>Held within 0..1, as the slider shows it.</summary>
+    public float sliderValue
+    {
+        get { return value; }
+        set { this.value = Mathf.Clamp01(value); }
+    }
 }
 
 public class UIPopupList : UIWidget

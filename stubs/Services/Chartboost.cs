@@ -17,6 +17,9 @@ namespace ChartboostSDK
     {
         static readonly HashSet<CBLocation> cached = new HashSet<CBLocation>();
 
+        /// <summary>Forgets the cached ads, as a new start of the app does.</summary>
+        public static void Clear() { cached.Clear(); }
+
         public static void cacheInterstitial(CBLocation location) { cached.Add(location); }
 
         public static bool hasInterstitial(CBLocation location) { return cached.Contains(location); }

@@ -1,5 +1,5 @@
-// Stand-in for the Google Mobile Ads plug-in (the ad network is not reached): a request loads at
-// once, showing prints one line and uses the ad up.
+// Stand-in for the Google Mobile Ads plug-in (the ad network is not reached): a request loads by
+// the next frame, showing prints one line and uses the ad up.
 using System;
 using UnityEngine;
 
@@ -50,8 +50,11 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            Engine.Later(() =>
+            {
+                loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            });
         }
 
         public bool IsLoaded() { return loaded; }

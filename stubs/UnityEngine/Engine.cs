@@ -16,6 +16,10 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<Action> nextFrame = new List<Action>();
+
+        /// <summary>Runs the action at the start of the next frame (an ad that arrives from the network).</summary>
+        public static void Later(Action action) { nextFrame.Add(action); }
 
         /// <summary>Every line the stand-ins printed since the last Reset, in order.</summary>
         public static readonly List<string> Lines = new List<string>();
@@ -39,6 +43,7 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear();
             coroutines.Clear();
+            nextFrame.Clear();
             Lines.Clear();
             Time.time = 0;
             Time.deltaTime = 0;
@@ -61,6 +66,11 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
+            foreach (Action action in nextFrame.ToList())
+            {
+                nextFrame.Remove(action);
+                action();
+            }
             foreach (Pending p in invokes.Where(p => p.due <= Time.time).OrderBy(p => p.due).ToList())
             {
                 invokes.Remove(p);

@@ -95,6 +95,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) { return System.Math.Abs(f); }
+        public static float Clamp01(float f) { return System.Math.Clamp(f, 0f, 1f); }
     }
 
     /// <summary>Unity's Random: the int Range leaves out max, the float Range takes it in. seed restarts the sequence.</summary>

@@ -35,6 +35,7 @@ static class TestGame
         AdsWL.listUrl = string.Empty;
         AdsWL.gameWLManager = new GameWLManager();
         Ads.showAdsCount = 0;
+        ChartboostSDK.Chartboost.Clear();
     }
 
     /// <summary>What a restart does to the progress: read again from the PlayerPrefs file.</summary>
