@@ -70,8 +70,9 @@ public static class Program
                 object arg = null;
                 if (words.Length > 3)
                 {
+                    string text = line.Substring(line.IndexOf(words[3], line.IndexOf(words[2]) + words[2].Length));
                     var m = target.GetComponents().Select(c => Engine.Receiver(c.GetType(), words[2], 1)).FirstOrDefault(r => r != null && r.GetParameters().Length == 1);
-                    arg = m == null ? words[3] : Convert(words[3], m.GetParameters()[0].ParameterType);
+                    arg = m == null ? text : Convert(text, m.GetParameters()[0].ParameterType);
                 }
                 target.SendMessage(words[2], arg, SendMessageOptions.RequireReceiver);
                 return true;

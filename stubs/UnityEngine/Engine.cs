@@ -27,9 +27,6 @@ namespace UnityEngine
         /// <summary>Where printed lines go besides Lines; null keeps them quiet.</summary>
         public static Action<string> Output = Console.WriteLine;
 
-        /// <summary>Whether Debug.Log lines are printed too (they are always kept in Lines).</summary>
-        public static bool ShowDebug;
-
         public static void Print(string line)
         {
             Lines.Add(line);

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -28,7 +27,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return From(a.Num - b.Num); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return From(a.Num + b.Num); }
         public static Vector3 operator *(Vector3 a, float d) { return From(a.Num * d); }
-        public override string ToString() { return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ")"; }
     }
 
     public struct Quaternion

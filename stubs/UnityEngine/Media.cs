@@ -75,15 +75,18 @@ namespace UnityEngine
         public bool loop, playOnAwake;
         public float volume = 1f;
         public AudioRolloffMode rolloffMode;
-        public float time;
-        float endTime = -1;
+        float startTime, endTime = -1;
 
         public bool isPlaying { get { return endTime >= 0 && (loop || Time.time < endTime); } }
+
+        /// <summary>Seconds into the clip that is playing.</summary>
+        public float time { get { return isPlaying ? Time.time - startTime : 0; } }
 
         public void Play()
         {
             if (clip == null) return;
             Engine.Print("[sound] " + gameObject.name + ": " + clip.name);
+            startTime = Time.time;
             endTime = Time.time + clip.length;
         }
 

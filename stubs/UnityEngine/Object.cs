@@ -59,8 +59,6 @@ namespace UnityEngine
         }
 
         internal virtual Object CloneShallow() { return (Object)MemberwiseClone(); }
-
-        public override string ToString() { return name; }
     }
 
     public class Component : Object
@@ -68,7 +66,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
@@ -76,7 +73,6 @@ namespace UnityEngine
         public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
         public void SendMessageUpwards(string method) { gameObject.SendMessageUpwards(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessageUpwards(string method, SendMessageOptions options) { gameObject.SendMessageUpwards(method, null, options); }
-        public void SendMessageUpwards(string method, object value) { gameObject.SendMessageUpwards(method, value, SendMessageOptions.RequireReceiver); }
     }
 
     public class Behaviour : Component
@@ -132,18 +128,13 @@ namespace UnityEngine
             AddComponent<Transform>();
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform { get { return (Transform)components[0]; } }
 
         /// <summary>Active when this object and every parent are active.</summary>
         public bool active
         {
             get { return activeSelf && (transform.parent == null || transform.parent.gameObject.active); }
-            set { SetActive(value); }
         }
-
-        public bool activeInHierarchy { get { return active; } }
 
         public void SetActive(bool value)
         {

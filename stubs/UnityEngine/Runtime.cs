@@ -17,12 +17,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            string line = "[log] " + message;
-            Engine.Lines.Add(line);
-            if (Engine.ShowDebug) Engine.Output?.Invoke(line);
-        }
+        /// <summary>Kept in Engine.Lines, not printed: the player does not see the game's debug lines.</summary>
+        public static void Log(object message) { Engine.Lines.Add("[log] " + message); }
 
         public static void LogError(object message) { Engine.Print("[error] " + message); }
     }
@@ -123,14 +119,10 @@ namespace UnityEngine
         /// <summary>Forgets what was read, so the next read loads the file again, as after a restart.</summary>
         public static void Reload() { values = null; }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
         public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
-        public static void SetString(string key, string value) { Values[key] = value; }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {
