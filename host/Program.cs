@@ -50,7 +50,6 @@ public static class Program
     static bool Execute(SceneBuilder scene, string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string rest = words.Length > 2 ? line.Substring(line.IndexOf(words[2], line.IndexOf(words[1]) + words[1].Length)) : null;
         switch (words[0])
         {
             case "wait":
@@ -63,16 +62,15 @@ public static class Program
                 GUI.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                 return true;
             case "set":
-                return Set(scene.Find(words[1]), rest);
+                return Set(scene.Find(words[1]), From(words, 2));
             case "call":
                 GameObject target = scene.Find(words[1]);
                 if (target == null) return false;
                 object arg = null;
                 if (words.Length > 3)
                 {
-                    string text = line.Substring(line.IndexOf(words[3], line.IndexOf(words[2]) + words[2].Length));
                     var m = target.GetComponents().Select(c => Engine.Receiver(c.GetType(), words[2], 1)).FirstOrDefault(r => r != null && r.GetParameters().Length == 1);
-                    arg = m == null ? text : Convert(text, m.GetParameters()[0].ParameterType);
+                    arg = m == null ? From(words, 3) : Convert(From(words, 3), m.GetParameters()[0].ParameterType);
                 }
                 target.SendMessage(words[2], arg, SendMessageOptions.RequireReceiver);
                 return true;
@@ -81,11 +79,20 @@ public static class Program
         }
     }
 
-    /// <summary>A Messenger broadcast, each argument converted to the type the event's listeners take.</summary>
-    public static bool Broadcast(string eventType, string[] args)
+    /// <summary>The words from the i-th on, joined again, e.g. a popup item "Mixed Mode"; null when there are none.</summary>
+    static string From(string[] words, int i)
+    {
+        return words.Length > i ? string.Join(" ", words.Skip(i)) : null;
+    }
+
+    /// <summary>A Messenger broadcast, each argument converted to the type the event's listeners take;
+    /// a last string argument takes the rest of the line ("ShowMsg Not now").</summary>
+    static bool Broadcast(string eventType, string[] args)
     {
         if (!MessengerInternal.eventTable.TryGetValue(eventType, out Delegate d) || d == null) return false;
         Type[] types = d.GetType().GetGenericArguments();
+        if (types.Length > 0 && types[types.Length - 1] == typeof(string) && args.Length > types.Length)
+            args = args.Take(types.Length - 1).Append(string.Join(" ", args.Skip(types.Length - 1))).ToArray();
         if (types.Length != args.Length) return false;
         Type messenger = types.Length switch
         {
