@@ -27,7 +27,7 @@ public class SceneBuilder
         { "grenadeLabel", 2 }, { "medicalLabel", 2 }, { "decoyLabel", 2 },
     };
 
-    public static readonly string[] GangsterClips = new[] { typeof(IDLECS), typeof(FIGHTINGCS), typeof(RELOADCS), typeof(DIECS),
+    static readonly string[] GangsterClips = new[] { typeof(IDLECS), typeof(FIGHTINGCS), typeof(RELOADCS), typeof(DIECS),
         typeof(READYFIGHTCS), typeof(HIDECS), typeof(FINDINGPLAYERCS), typeof(RANDOMWALKCS) }
         .SelectMany(Enum.GetNames).Where(n => n != "None").Distinct().ToArray();
 
@@ -48,8 +48,6 @@ public class SceneBuilder
         Engine.Load(b.roots.ToArray());
         return b;
     }
-
-    public T Get<T>() where T : class { return game.GetComponent<T>(); }
 
     /// <summary>A blank made for a field ("StoreC.coins" or "coins"), or an object of that name, shown or hidden.</summary>
     public GameObject Find(string name)
