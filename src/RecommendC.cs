@@ -368,6 +368,7 @@ public class RecommendC : MonoBehaviour
         {
             subGun.spriteName = GameData.wpSpriteNames[GameData.curSelectedSubGun];
             subGunLabel.gameObject.SetActiveRecursively(false);
+            subGun.gameObject.SetActiveRecursively(true);
 
             // The sub gun shares the main gun's scale factors.
             newScale.x = subGun.atlas.GetSprite(subGun.spriteName).inner.width * sXScale;

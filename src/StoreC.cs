@@ -1132,7 +1132,7 @@ public class StoreC : MonoBehaviour
                 GameData.savePropCount((int)PropsClassify.Gloves, 2, GameData.GlovesCP[0, 2] +2, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] +2, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] +5, true);
-               
+                updateStoreData();
             }
         }
         else if ("suite2BuyBtn".Equals(btnname))
@@ -1145,7 +1145,7 @@ public class StoreC : MonoBehaviour
                 GameData.savePropCount((int)PropsClassify.Gloves, 1, GameData.GlovesCP[0, 1] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 5, true);
-               
+                updateStoreData();
             }
         }
         else if ("suite3BuyBtn".Equals(btnname))
@@ -1158,7 +1158,7 @@ public class StoreC : MonoBehaviour
                 GameData.savePropCount((int)PropsClassify.Gloves, 0, GameData.GlovesCP[0, 0] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 2, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 5, true);
-               
+                updateStoreData();
             }
         }
         else if ("suite4BuyBtn".Equals(btnname))
@@ -1171,7 +1171,7 @@ public class StoreC : MonoBehaviour
                 GameData.savePropCount((int)PropsClassify.Gloves, 2, GameData.GlovesCP[0, 2] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 10, true);
-                
+                updateStoreData();
             }
         }
         else if ("suite5BuyBtn".Equals(btnname))
@@ -1184,7 +1184,7 @@ public class StoreC : MonoBehaviour
                 GameData.savePropCount((int)PropsClassify.Gloves, 1, GameData.GlovesCP[0, 1] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 10, true);
-               
+                updateStoreData();
             }
         }
         else if ("suite6BuyBtn".Equals(btnname))
@@ -1197,7 +1197,7 @@ public class StoreC : MonoBehaviour
                 GameData.savePropCount((int)PropsClassify.Gloves, 0, GameData.GlovesCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Decoy, 0, GameData.DecoyCP[0, 0] + 5, true);
                 GameData.savePropCount((int)PropsClassify.Medical, 0, GameData.MedicalCP[0, 0] + 10, true);
-               
+                updateStoreData();
             }
         }
     }

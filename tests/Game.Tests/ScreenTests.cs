@@ -42,6 +42,9 @@ public class ScreenTests
         bool main = Array.IndexOf(StoreC.mainGunIndex, gun) >= 0;
         Assert.Equal(gun, main ? GameData.curSelectedMainGun : GameData.curSelectedSubGun);
         Assert.Equal(GameData.wpSpriteNames[gun], Sprite(main ? "mainGun" : "subGun"));
+        // Seed 1 offers a sub gun: its slot, hidden while there was none, is shown again.
+        Assert.False(main);
+        Assert.True(scene.Find("subGun").active);
         Assert.NotEqual(gun, Array.IndexOf(GameData.wpSpriteNames, Sprite("recommand")));
     }
 

@@ -143,6 +143,7 @@ public class StoreTests
 
         Press("suite2BuyBtn");
         Assert.Equal(2200, GameData.coinCount);
+        Assert.Equal("2200", TestGame.Text(scene, "StoreC.coins"));
         Assert.Equal(5, GameData.GrenadeCP[0, 1]);
         Assert.Equal(4, GameData.GrenadeCP[0, 2]);
         Assert.Equal(2, GameData.ArmorCP[0, 1]);
