@@ -15,7 +15,7 @@ public class SceneBuilder
         typeof(StoreC), typeof(SettingC), typeof(ModeC), typeof(MapC), typeof(ZombieLevelC), typeof(RecommendC),
         typeof(TuiJian), typeof(LuckySpinnerC), typeof(NoCoins), typeof(MsgC), typeof(ShowMessage),
         typeof(GameSoundController), typeof(GameSoundController2), typeof(Ads), typeof(GameBtnManager),
-        typeof(ZombieModeManager), typeof(MixedModeManager), typeof(TargetCamera),
+        typeof(ZombieModeManager), typeof(MixedModeManager), typeof(TargetCamera), typeof(GameOverC),
     };
 
     // Array fields sized as the code indexes them; the others get 3 entries.

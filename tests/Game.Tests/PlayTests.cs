@@ -42,12 +42,34 @@ public class PlayTests
     }
 
     [Fact]
+    public void AWonLevelPaysItsRewardAndOpensTheNextLevel()
+    {
+        TestGame.Start();
+        StartLevel(GameMode.CompetitiveMode);
+        for (int i = 0; i < 30 * 60 && GameData.gameState == GameState.GAMEPLAY; i++)
+        {
+            foreach (GameObject g in Live("Gangsters")) g.SendMessage("ApplyDamage", true, SendMessageOptions.RequireReceiver);
+            Engine.Step();
+        }
+
+        Assert.Equal(GameState.GAMEOVER, GameData.gameState);
+        Assert.True(GameOverC.bWin);
+        Assert.True(MixedModeManager.totalRewardCoins > 0);
+        Assert.Equal(2000 + MixedModeManager.totalRewardCoins, GameData.coinCount);
+        TestGame.Restart();
+        Assert.Equal(new[] { 1, 2, 1 }, new[] { GameData.mapLv[0], GameData.mapCLv[0], GameData.mapMLv[0] });
+        Messenger<string>.Broadcast("ZombieLevelBtnResponse", "ModeC");
+        Assert.Equal(2, ZombieLevelC.curSelectLevel);
+    }
+
+    [Fact]
     public void AGangsterShootsThePlayerReloadingOnTheWayUntilTheGameIsLost()
     {
         SceneBuilder scene = TestGame.Start(seed: 3);
         int lost = 0;
         Messenger.AddListener("showGameOver", () => lost++);
         GameData.curMode = GameMode.CompetitiveMode;
+        ZombieLevelC.curSelectLevel = 1;
         Messenger.Broadcast("startGame");
         GameData.gameState = GameState.GAMEPLAY;
         int mark = Engine.Lines.Count;
@@ -57,6 +79,8 @@ public class PlayTests
         Assert.False(GameOverC.bWin);
         Assert.Equal(0f, Player.lifeValue);
         Assert.Equal(1, lost);
+        Assert.Equal(GameState.GAMEOVER, GameData.gameState);
+        Assert.Equal(1, GameData.mapCLv[0]);
         string[] lines = TestGame.LinesSince(mark);
         int reload = System.Array.FindIndex(lines, l => l.StartsWith("[anim]") && l.Contains("_reload"));
         Assert.True(reload > 0, "no reload clip played");

@@ -25,6 +25,8 @@ static class TestGame
         StoreC.bEquipedGun = false;
         StoreC.wpType = WPType.ALLWP;
         Player.bGameOver = false;
+        Player.lifeValue = 100f;
+        ZombieModeManager.crystalBlood = 0;
         GameOverC.bWin = false;
         ZombieLevelC.curSelectLevel = 0;
         GangsterCS.gangsterPoints = GangsterCS.hidePoints = null;
