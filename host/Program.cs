@@ -62,7 +62,7 @@ public static class Program
                 GUI.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                 return true;
             case "set":
-                return Set(scene.Find(words[1]), From(words, 2));
+                return Set(scene, words[1], From(words, 2));
             case "call":
                 GameObject target = scene.Find(words[1]);
                 if (target == null) return false;
@@ -120,14 +120,20 @@ public static class Program
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>The value a player gives a slider, popup list or input field.</summary>
-    static bool Set(GameObject go, string value)
+    /// <summary>The value a player gives a slider, popup list or input field (no value empties a field);
+    /// the widget then tells its receiver, as NGUI does in the scene.</summary>
+    public static bool Set(SceneBuilder scene, string name, string value)
     {
-        if (go == null || value == null) return false;
-        if (go.GetComponent<UISlider>() is UISlider slider) slider.sliderValue = float.Parse(value, CultureInfo.InvariantCulture);
-        else if (go.GetComponent<UIPopupList>() is UIPopupList popup) popup.selection = value;
-        else if (go.GetComponent<UIInput>() is UIInput field) field.label.text = value;
+        GameObject go = scene.Find(name);
+        if (go == null) return false;
+        UIWidget widget = (UIWidget)go.GetComponent<UISlider>() ?? (UIWidget)go.GetComponent<UIPopupList>() ?? go.GetComponent<UIInput>();
+        if (widget is UIInput field) field.label.text = value ?? string.Empty;
+        else if (value == null) return false;
+        else if (widget is UISlider slider) slider.sliderValue = float.Parse(value, CultureInfo.InvariantCulture);
+        else if (widget is UIPopupList popup) popup.selection = value;
         else return false;
+        if (scene.labels.TryGetValue(widget, out string label) && SceneBuilder.Functions.TryGetValue(label, out string function))
+            scene.game.SendMessage(function, value, SendMessageOptions.RequireReceiver);
         return true;
     }
 
@@ -142,12 +148,17 @@ public static class Program
                 if (c is UILabel label) shown[c] = "\"" + label.text + "\"";
                 else if (c is UISprite sprite) shown[c] = "sprite " + sprite.spriteName;
                 else if (c is UISlider s) shown[c] = "slider " + s.sliderValue.ToString("0.00", CultureInfo.InvariantCulture);
+                else if (c is BBFull)
+                {
+                    Vector3 turn = go.transform.rotation.eulerAngles;
+                    shown[c] = string.Format(CultureInfo.InvariantCulture, "turn {0:0} {1:0} {2:0}", turn.x, turn.y, turn.z);
+                }
             }
         }
         return shown;
     }
 
-    /// <summary>The game state, coins and soul stones, then every label, sprite, slider or object that changed.</summary>
+    /// <summary>The game state, coins and soul stones, then every label, sprite, slider, object or billboard turn that changed.</summary>
     static void Report(SceneBuilder scene, Dictionary<Object, string> before)
     {
         Engine.Print("state " + GameData.gameState + ", coins " + GameData.coinCount + ", soul stones " + GameData.mineralCount[(int)MineralClassify.SoulStone]);

@@ -1,6 +1,6 @@
 // Builds the game's scene in code, as a loaded Unity scene would hand it over: the screen
 // controllers and managers with their serialized fields filled by blank objects, the player and
-// its gun, the weapon sound controllers, the prefabs and the map points. No art: blanks only.
+// its guns with their sound controllers, the prefabs and the map points. No art: blanks only.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +27,19 @@ public class SceneBuilder
         { "grenadeLabel", 2 }, { "medicalLabel", 2 }, { "decoyLabel", 2 },
     };
 
+    /// <summary>The function each widget's NGUI event receiver ("Game") is told when the player changes it.</summary>
+    public static readonly Dictionary<string, string> Functions = new Dictionary<string, string>
+    {
+        { "ModeC.popUpList", "OnSelectionChange" }, { "ModeC.ctUISlider", "OnIntelligentC" },
+        { "ModeC.mtUISlider", "OnIntelligentM" }, { "SettingC.sensitivity", "OnSensitivity" },
+    };
+
+    // Gun objects whose names SniperAnim.draw checks; the others are named after their sound controller.
+    static readonly Dictionary<Type, string> GunNames = new Dictionary<Type, string>
+    {
+        { typeof(M4SoundController), "m4a1" }, { typeof(M249SoundController), "v_m249" }, { typeof(SfgunSoundController), "v_sfgun_cod_ok" },
+    };
+
     static readonly string[] GangsterClips = new[] { typeof(IDLECS), typeof(FIGHTINGCS), typeof(RELOADCS), typeof(DIECS),
         typeof(READYFIGHTCS), typeof(HIDECS), typeof(FINDINGPLAYERCS), typeof(RANDOMWALKCS) }
         .SelectMany(Enum.GetNames).Where(n => n != "None").Distinct().ToArray();
@@ -49,9 +62,13 @@ public class SceneBuilder
         return b;
     }
 
-    /// <summary>A blank made for a field ("StoreC.coins" or "coins"), or an object of that name, shown or hidden.</summary>
+    /// <summary>A blank made for a field ("StoreC.coins" or "coins"), or an object of that name, shown or hidden;
+    /// "name#N" is the N-th object of that name.</summary>
     public GameObject Find(string name)
     {
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n))
+            return Engine.SceneObjects.Where(g => g.name == name.Substring(0, hash)).ElementAtOrDefault(n - 1);
         Object o = labels.FirstOrDefault(p => p.Value == name).Key ?? labels.FirstOrDefault(p => p.Value.EndsWith("." + name)).Key;
         return o as GameObject ?? (o as Component)?.gameObject ?? Engine.SceneObjects.FirstOrDefault(g => g.name == name);
     }
@@ -71,19 +88,31 @@ public class SceneBuilder
         BuildPrefabs();
 
         game = Root("Game");
-        foreach (Type t in Managers) Fill(game.Attach((Component)Activator.CreateInstance(t)), null);
+        foreach (Type t in Managers)
+        {
+            var c = game.Attach((Component)Activator.CreateInstance(t));
+            if (c is NoCoins noCoins)
+            {
+                // The screens the dialog closes behind it are the screens themselves.
+                noCoins.mapObj = game.GetComponent<MapC>().mapObj;
+                noCoins.tuijianObj = game.GetComponent<TuiJian>().tjObj;
+                noCoins.recommandObj = game.GetComponent<RecommendC>().recommendObj;
+            }
+            Fill(c, null);
+        }
 
         player = Root("_Player");
         player.Attach(new Player());
         Child(player, "towardto").transform.position = new Vector3(0, 1.5f, 0);
-        GameObject gun = Child(player, "m4a1");
-        AddClips(gun.AddComponent<Animation>(), "idle", "reload", "draw", "shoot1", "shootfast", "pullpin", "throw", "deploy", "start_reload", "insert");
-        Fill(gun.AddComponent<SniperAnim>(), null);
-        Fill(gun.AddComponent<M4SoundController>(), null);
-
+        // Each gun under the player carries its animations, SniperAnim and its own sound controller.
         foreach (Type t in typeof(StoreC).Assembly.GetTypes().Where(t => t.Name.EndsWith("SoundController") && !t.Name.StartsWith("GameSound")
-                 && t != typeof(M4SoundController) && t != typeof(GangsterSoundController)))
-            Fill(Root(t.Name).Attach((Component)Activator.CreateInstance(t)), null);
+                 && t != typeof(GangsterSoundController)))
+        {
+            GameObject gun = Child(player, GunNames.TryGetValue(t, out string gunName) ? gunName : t.Name.Replace("SoundController", ""));
+            AddClips(gun.AddComponent<Animation>(), "idle", "reload", "draw", "shoot1", "shootfast", "pullpin", "throw", "deploy", "start_reload", "insert");
+            Fill(gun.AddComponent<SniperAnim>(), null);
+            Fill(gun.Attach((Component)Activator.CreateInstance(t)), null);
+        }
 
         for (int map = 1; map <= 5; map++)
         {

@@ -60,11 +60,8 @@ public class GunAndSoundTests
     [Fact]
     public void TheShotgunReloadsShellByShell()
     {
-        GameObject spas = scene.Find("Spas12ex2SoundController");
-        spas.transform.parent = scene.player.transform;
-        var clips = spas.AddComponent<Animation>();
-        foreach (string clip in new[] { "start_reload", "insert", "draw", "shoot1" }) clips.AddClip(new AnimationClip(clip, 0.4f), clip);
-        spas.AddComponent<SniperAnim>();
+        GameObject spas = scene.Find("Spas12ex2");
+        Assert.Equal(scene.player.transform, spas.transform.parent);
         GameData.curSelectedGun = (int)GUNS.Spas12ex2_2;
         mark = Engine.Lines.Count;
         spas.SendMessage("reload");
@@ -72,13 +69,13 @@ public class GunAndSoundTests
         string[] heard = Heard();
         Assert.Equal(new[] { "start_reload", "insert", "clipin", "insert", "clipin", "insert", "clipin", "insert", "clipin", "draw", "boltpull" },
             heard.Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray());
-        Assert.Equal(0.4f * 0.22f, Player.ShootingInterval, 5);
+        Assert.Equal(1f * 0.22f, Player.ShootingInterval, 5);
     }
 
     [Fact]
     public void AReloadPlaysItsClipsAtTheirDelaysAndStopsWhenMuted()
     {
-        GameObject aug = scene.Find("AugSoundController");
+        GameObject aug = scene.Find("Aug");
         mark = Engine.Lines.Count;
         aug.SendMessage("ClipSound");
         float start = Time.time;

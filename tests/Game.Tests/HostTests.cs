@@ -17,7 +17,19 @@ public class HostTests
         Assert.Contains("state GAMESWITCHWEAPONS, coins 800, soul stones 0", output);
         Assert.Equal(0.25f, SceneBuilderSlider("sensitivity"));
         Assert.Contains("  MsgC.msg: \"Not now\"", Engine.Lines);
+        Assert.Contains(Engine.Lines, l => l.StartsWith("  BBFull: turn "));
         Assert.DoesNotContain(Engine.Lines, l => l.StartsWith("[exception]") || l.StartsWith("unknown input"));
+    }
+
+    [Fact]
+    public void ALineReachesTheNthObjectOfAName()
+    {
+        SceneBuilder scene = TestGame.Start();
+        Object first = Object.Instantiate(scene.prefabs["ganster"]);
+        Object second = Object.Instantiate(scene.prefabs["ganster"]);
+        Assert.Same(first, scene.Find("ganster(Clone)"));
+        Assert.Same(second, scene.Find("ganster(Clone)#2"));
+        Assert.Null(scene.Find("ganster(Clone)#3"));
     }
 
     static float SceneBuilderSlider(string name)

@@ -26,8 +26,8 @@ public class MenuTests
         Messenger<string>.Broadcast("SettingBtnResponse", "MusicOffBtn");
         Assert.True(GameData.isSound);
 
-        scene.Find("sensitivity").GetComponent<UISlider>().sliderValue = 0.3f;
-        scene.game.SendMessage("OnSensitivity");
+        Assert.True(Program.Set(scene, "sensitivity", "0.3"));
+        Assert.Equal(0.3f, GameData.sensitivityValue);
         TestGame.Restart();
         Assert.Equal(0.5f, GameData.sensitivityValue);
         GameData.sensitivityValue = 0.3f;
@@ -45,18 +45,16 @@ public class MenuTests
         Assert.Equal(GameData.zMode, scene.Find("popUpList").GetComponent<UIPopupList>().selection);
         Assert.True(Shown(scene, "zMode"));
 
-        scene.game.SendMessage("OnSelectionChange", GameData.mMode);
+        Program.Set(scene, "popUpList", GameData.mMode);
         Assert.Equal(GameMode.MixedMode, GameData.curMode);
         Assert.True(Shown(scene, "mMode"));
         Assert.False(Shown(scene, "zMode"));
         Assert.False(Shown(scene, "cMode"));
 
-        scene.Find("mtUISlider").GetComponent<UISlider>().sliderValue = 0.5f;
-        scene.game.SendMessage("OnIntelligentM");
+        Program.Set(scene, "mtUISlider", "0.5");
         Assert.Equal(51, GameData.mixedIntelligent);
         Assert.Equal("Enemy AI:51", TestGame.Text(scene, "mtAi"));
-        scene.Find("ctUISlider").GetComponent<UISlider>().sliderValue = 1f;
-        scene.game.SendMessage("OnIntelligentC");
+        Program.Set(scene, "ctUISlider", "1");
         Assert.Equal(101, GameData.terroristsIntelligent);
 
         Messenger<string>.Broadcast("ModeBtnResponse", "AddBtn1");

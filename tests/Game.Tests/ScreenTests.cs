@@ -166,8 +166,13 @@ public class ScreenTests
         Assert.Equal(GameState.GAMENOCOINS, GameData.gameState);
         Messenger<string>.Broadcast("NoCoinsBtnResponse", "OkBtn");
         Assert.Equal(GameState.GAMESHOP, GameData.gameState);
-        Assert.False(scene.Find("mapObj").active);
+        Assert.False(scene.Find("MapC.mapObj").active);
         Assert.False(scene.Find("noCoinsObj").active);
+        GameData.saveCoinCount(0);
+        Messenger.Broadcast("ShowRecommend");
+        Recommend("BuyWPBtn");
+        Messenger<string>.Broadcast("NoCoinsBtnResponse", "OkBtn");
+        Assert.False(scene.Find("RecommendC.recommendObj").active);
 
         GameData.gameState = GameState.GAMEPLAY;
         var leftPlay = new List<bool>();

@@ -187,13 +187,12 @@ public class StoreTests
     public void DefenseRefusesNonNumbersZeroAndMoreThanTheBalance()
     {
         Press("ProfileBtn");
-        UILabel input = scene.Find("defenseInput").GetComponent<UIInput>().label;
-        foreach (string text in new[] { "abc", "0", "5000" })
+        foreach (string text in new[] { "abc", "0", "5000", null })
         {
-            input.text = text;
+            Assert.True(Program.Set(scene, "defenseInput", text));
             Press("AddDefenseBtn");
         }
-        Assert.Equal(new[] { GameData.enterNumbers, GameData.greaterZero, "You need 5000 coins." }, messages);
+        Assert.Equal(new[] { GameData.enterNumbers, GameData.greaterZero, "You need 5000 coins.", GameData.enterNumbers }, messages);
         Assert.Equal(2000, GameData.coinCount);
         Assert.Equal(0, GameData.defensePower);
     }
