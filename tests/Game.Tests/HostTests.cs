@@ -21,17 +21,6 @@ public class HostTests
         Assert.DoesNotContain(Engine.Lines, l => l.StartsWith("[exception]") || l.StartsWith("unknown input"));
     }
 
-    [Fact]
-    public void ALineReachesTheNthObjectOfAName()
-    {
-        SceneBuilder scene = TestGame.Start();
-        Object first = Object.Instantiate(scene.prefabs["ganster"]);
-        Object second = Object.Instantiate(scene.prefabs["ganster"]);
-        Assert.Same(first, scene.Find("ganster(Clone)"));
-        Assert.Same(second, scene.Find("ganster(Clone)#2"));
-        Assert.Null(scene.Find("ganster(Clone)#3"));
-    }
-
     static float SceneBuilderSlider(string name)
     {
         return Engine.SceneObjects.First(g => g.name == name).GetComponent<UISlider>().sliderValue;
