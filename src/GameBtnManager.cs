@@ -27,6 +27,7 @@ public class GameBtnManager: MonoBehaviour
 
     float preShowTime = 0;
     bool bShowFullAds = false;
+    GameWL showFullAdsWL;
 
     void Start()
     {
@@ -166,15 +167,16 @@ public class GameBtnManager: MonoBehaviour
                                 bShowFullAds = true;
                                 // Clearing bSwitchPage keeps the ad up across frames until its
                                 // close button is hit. bShowFullAds is shared by every adtype 1
-                                // entry.
+                                // entry; only the one in showFullAdsWL is drawn.
                                 bSwitchPage = false;
+                                showFullAdsWL = gamewl;
                                 preShowTime = Time.time;
                                 gamewl.hasShowCount++;
                             }
 
                         }
                     }
-                    if(bShowFullAds)
+                    if(bShowFullAds && showFullAdsWL == gamewl)
                     ShowAdsFullads(gamewl);
                 }
             }

@@ -151,8 +151,13 @@ public class GangsterCS : MonoBehaviour {
 			|| GameData.gameState == GameState.GAMENOCOINS) {
 			return;
 		}
-		// After a loss, every living gangster is forced back into RandomWalk on each frame.
+		// After a loss, every living gangster is forced back into RandomWalk on each frame, and
+		// one that has just turned to fight goes back to the random-walk count.
 		if (Player.bGameOver && !GameOverC.bWin && gState != GangsterStateCS.Die) {
+			if (gState == GangsterStateCS.Fighting) {
+				hasFightingGCount--;
+				hasRandomWalkGCount++;
+			}
 			gState = GangsterStateCS.RandomWalk;
 		}
 		// DoPlay runs before DoAi, so a state change made in DoAi gets its animation on the next
@@ -177,9 +182,13 @@ public class GangsterCS : MonoBehaviour {
 		}
 		// The hasX counts are gangsters currently in a role, and the X counts are the targets.
 		// Fighting is filled first and may take Idle or ReadyFight gangsters, while the other
-		// roles take only Idle ones. A gangster gets at most one role per frame.
+		// roles take only Idle ones. A gangster gets at most one role per frame, and a ReadyFight
+		// one leaves the hide count.
 		if (hasFightingGCount < fightingGCount) {
 			if (gState == GangsterStateCS.Idle || gState == GangsterStateCS.ReadyFight) {
+				if (gState == GangsterStateCS.ReadyFight) {
+					hasHideGCount--;
+				}
 				gState = GangsterStateCS.Fighting;
 				hasFightingGCount++;
 			}
@@ -676,6 +685,12 @@ public class GangsterCS : MonoBehaviour {
 	public void ApplyDamage(bool bHitHead) {
 		if (gState != GangsterStateCS.Die) {
 			if(gState != GangsterStateCS.Fighting) {
+				if (gState == GangsterStateCS.Hide || gState == GangsterStateCS.ReadyFight) {
+					hasHideGCount--;
+				} else if (gState == GangsterStateCS.RandomWalk) {
+					hasRandomWalkGCount--;
+				}
+				hasFightingGCount++;
 				gState = GangsterStateCS.Fighting;
 			}
 			Killed(bHitHead);

@@ -235,9 +235,11 @@ public class MixedModeManager : MonoBehaviour {
 						Instantiate(ganster2, gangGO.transform.position, Quaternion.identity);
 					}
 				}
-				Transform showZombie = (Transform)Instantiate(zombieMapPoint);
-				showZombie.parent = playGui;
-				toMapList.Add(showZombie);
+				if (GameData.bRadar) {
+					Transform showZombie = (Transform)Instantiate(zombieMapPoint);
+					showZombie.parent = playGui;
+					toMapList.Add(showZombie);
+				}
 			} else if (curKillOrder <= zombie1Count+gansterCount) {
 				if (GameData.bRadar) {
 					objList.Add(Instantiate(zombie1, gangGO.transform.position, Quaternion.identity));

@@ -19,7 +19,10 @@ public class MsgC : MonoBehaviour {
 	}
 	public void ShowMsg(string msg){
 		this.msg.text = msg;
-		preState = GameData.gameState;
+		// A second message keeps the state from before the first.
+		if (GameData.gameState != GameState.GAMEMSG) {
+			preState = GameData.gameState;
+		}
 		GameData.gameState = GameState.GAMEMSG;
 		msgObj.SetActiveRecursively(true);	
 	}	

@@ -1,7 +1,7 @@
 /*
- * Plays shotgun sounds on one AudioSource. Each shot is followed 0.5 s later by the bolt-pull
- * clip. A reload plays clipout, then clipin after 1.5 s, and InsertshellSound plays clipin by
- * itself.
+ * Plays shotgun sounds on one AudioSource. The last shot is followed 0.5 s later by the
+ * bolt-pull clip. A reload plays clipout, then clipin after 1.5 s, and InsertshellSound plays
+ * clipin by itself.
  */
 using UnityEngine;
 
@@ -33,8 +33,8 @@ public class Spas12ex2SoundController : MonoBehaviour {
 		return;
 		audio.clip = Shoot;
 		audio.Play();
-        // Each shot schedules its own bolt pull. With shots at 0 s and 0.3 s, the second shot cuts
-        // off the first, and the bolt pulls at 0.5 s and 0.8 s then cut off the shot.
+        // A new shot drops the earlier shot's bolt pull, so only the last shot's plays.
+        CancelInvoke("BoltpullSound");
         Invoke("BoltpullSound", 0.5f);
 	}
 	

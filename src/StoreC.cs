@@ -235,7 +235,11 @@ public class StoreC : MonoBehaviour
             Messenger.Broadcast("ShowNextLead2");
             Lead.bFirstLead2 = false;
         }
-        preGameState = GameData.gameState;
+        // The equipment flow keeps the screen it was opened from, set by the call that opened it.
+        if (!bEquipedGun)
+        {
+            preGameState = GameData.gameState;
+        }
         storesObj.SetActiveRecursively(true);
         GameData.gameState = gameState;
         switch (GameData.gameState)

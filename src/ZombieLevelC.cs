@@ -144,8 +144,8 @@ public class ZombieLevelC : MonoBehaviour {
 			
 			levels[i].text = ""+reali;
 			
-			// Ranks are shown against the zombie-mode mapLv whatever the current mode is.
-			if(reali <= GameData.mapLv[GameData.curMap-1]){
+			// Ranks are shown up to the current mode's reached level.
+			if(reali <= maxLevel){
 				ranks[i].gameObject.SetActiveRecursively(true);
 				
 				int maprank = GameData.getMapRank(GameData.curMap,reali,GameData.curMode);

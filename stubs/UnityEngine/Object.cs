@@ -89,6 +89,12 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, due = Time.time + time });
         }
 
+        /// <summary>Drops this behaviour's pending Invokes of the named method.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(p => p.target == this && p.method == methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var co = new Coroutine { owner = this, routine = routine };

@@ -85,6 +85,7 @@ public class AdsTests
         AdsWL.listUrl = SampleList();
         Launch();
         var full = (GameWL)AdsWL.gameWLManager.gameWLS[1];
+        AdsWL.gameWLManager.gameWLS.Insert(1, new GameWL { adtype = 1, texture = full.texture, package = "http://localhost/other" });
         Assert.Equal(1, full.hasShowCount);
         Assert.Equal(new[] { "[url] open http://localhost/promotion" }, Tap(350, 270));
         Assert.Empty(Tap(450, 200));

@@ -58,6 +58,7 @@ public class LevelPickerTests
         Messenger<string>.Broadcast("ZombieLevelBtnResponse", "ModeM");
         Assert.Equal("Kill 7 zombies and 3 gangsters", Task());
         Assert.True(scene.Find("mSprites").active);
+        Assert.True(scene.Find("ranks1").active);
         Assert.Equal("Mixed Mode", TestGame.Text(scene, "modeName"));
 
         int mark = Engine.Lines.Count;

@@ -56,6 +56,9 @@ public class ScreenTests
         Assert.Equal(GameState.GAMEEQUIP, GameData.gameState);
         Assert.Equal("Light Armor", TestGame.Text(scene, "pName1"));
         Assert.False(scene.Find("recommendObj").active);
+        Messenger<string>.Broadcast("ResponseStoreBtn", "BuyBtn1");
+        Messenger<string>.Broadcast("ResponseStoreBtn", "BackBtn");
+        Assert.Equal(GameState.GAMERECOMMAND, GameData.gameState);
 
         Messenger.Broadcast("ShowRecommend");
         Recommend("PlayBtn");
@@ -198,6 +201,7 @@ public class ScreenTests
     public void TheMessageDialogShowsItsTextAndRestoresTheState()
     {
         Messenger<GameState>.Broadcast("ShowStore", GameState.GAMESHOP);
+        Messenger<string>.Broadcast("ShowMsg", "Hi");
         Messenger<string>.Broadcast("ShowMsg", "Hello");
         Assert.Equal(GameState.GAMEMSG, GameData.gameState);
         Assert.Equal("Hello", TestGame.Text(scene, "msg"));

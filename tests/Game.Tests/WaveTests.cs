@@ -84,6 +84,7 @@ public class WaveTests
         Engine.Run(4.1f);
         Assert.InRange(Named("ganster").Length + Named("ganster2").Length, 1, 2);
         Assert.Empty(Zombies());
+        Assert.Equal(0, scene.Find("MixedModeManager.playGui").transform.childCount);
 
         MixedModeManager.killedCount = 3;
         Messenger.Broadcast("CreateGangstersExOnMixedMode");
