@@ -56,6 +56,7 @@ public class Ads : MonoBehaviour {
 	}
 
 	public void loadAdMobInterstitial() {
+		if (interstitial != null) interstitial.Destroy();
 		interstitial = new GoogleMobileAds.Api.InterstitialAd(INTERSID);		
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
 		interstitial.LoadAd(request);
@@ -63,6 +64,7 @@ public class Ads : MonoBehaviour {
 	}
 
 	public void loadAdMobInterstitial2() {
+		if (interstitial2 != null) interstitial2.Destroy();
 		interstitial2 = new GoogleMobileAds.Api.InterstitialAd(INTERSID);		
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
 		interstitial2.LoadAd(request);
@@ -103,6 +105,7 @@ public class Ads : MonoBehaviour {
 				}else{
                     ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
 					ChartboostSDK.Chartboost.cacheInterstitial (ChartboostSDK.CBLocation.Default);
+					if (interstitial0 != null) interstitial0.Destroy();
 					interstitial0 = new GoogleMobileAds.Api.InterstitialAd(INTERSID);		
 					GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
 					interstitial0.LoadAd(request);
@@ -214,6 +217,7 @@ public class Ads : MonoBehaviour {
 					loadAdMobInterstitial();
 					admobStartHasShow = true;
 				}else{
+					if (interstitial0 != null) interstitial0.Destroy();
 					interstitial0 = new GoogleMobileAds.Api.InterstitialAd(INTERSID);		
 					GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
 					interstitial0.LoadAd(request);

@@ -65,5 +65,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Engine.Print("[ads] interstitial " + adUnitId + " shown");
         }
+
+        public void Destroy() { loaded = false; }
     }
 }
