@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Ads and the cross-promotion buttons (jobs 29 and 30).</summary>
+/// <summary>Ads and the cross-promotion buttons.</summary>
 public class AdsTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Gun animations, weapon and game sounds, the billboard and HideGui (jobs 25 to 28).</summary>
+/// <summary>Gun animations, weapon and game sounds, the billboard and HideGui.</summary>
 public class GunAndSoundTests
 {
     readonly SceneBuilder scene = TestGame.Start();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The level picker (job 8): pages of 8, locks, ranks and the task text per mode.</summary>
+/// <summary>The level picker: pages of 8, locks, ranks and the task text per mode.</summary>
 public class LevelPickerTests
 {
     readonly SceneBuilder scene = TestGame.Start();

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Settings, game mode, map, back key and the Android side (jobs 3 to 7).</summary>
+/// <summary>Settings, game mode, map, back key and the Android side.</summary>
 public class MenuTests
 {
     readonly SceneBuilder scene = TestGame.Start();

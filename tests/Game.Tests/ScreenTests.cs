@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Recommend, suggestion popup, lucky spinner and the dialogs (jobs 14 to 19).</summary>
+/// <summary>Recommend, suggestion popup, lucky spinner and the dialogs.</summary>
 public class ScreenTests
 {
     readonly SceneBuilder scene = TestGame.Start();

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The store's panels: weapons, equipment, shop, profile and its navigation (jobs 9 to 13).</summary>
+/// <summary>The store's panels: weapons, equipment, shop, profile and its navigation.</summary>
 public class StoreTests
 {
     readonly SceneBuilder scene = TestGame.Start();

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Zombie and gangster waves, the gangster fight and the crystal (jobs 21 to 24).</summary>
+/// <summary>Zombie and gangster waves, the gangster fight and the crystal.</summary>
 public class WaveTests
 {
     readonly SceneBuilder scene = TestGame.Start();
