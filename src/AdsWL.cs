@@ -18,7 +18,7 @@ public class AdsWL {
 	/// &lt;ad adtype="0" menu="1" exit="0" play="0" store="1" showinterval="30" showcount="3"
 	/// package="com.example" img="file:///ad.png" filename="ad.png"/&gt;&lt;/ads&gt;
 	/// </summary>
-	public void ParseWeaponsXml(string xml) {
+	public void ParseAdsXml(string xml) {
 		XElement root = XElement.Parse(xml);
 		GameWLManager manager = new GameWLManager();
 		manager.menuShowPos = new Vector2(Num(root, "menuX"), Num(root, "menuY"));
@@ -59,7 +59,7 @@ public class AdsWL {
 		FileManager fileManager = new FileManager();
 		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllBytes(fileManager.PathForFile("WL.wat"), www.bytes);
-		ParseWeaponsXml(www.text);
+		ParseAdsXml(www.text);
 		GameBtnManager.gameBtnManager.DownloadImg();
 		bUpdateImageToBtn = true;
 	}

@@ -48,16 +48,16 @@ public class GameBtnManager: MonoBehaviour
         {
             var bytes = localFileManager.ReadFile(localFileManager.PathForFile("WL.wat"));
 
-            string strXMl = System.Text.Encoding.Default.GetString(bytes);
-            adsWL.ParseWeaponsXml(strXMl);
+            string strXml = System.Text.Encoding.Default.GetString(bytes);
+            adsWL.ParseAdsXml(strXml);
 
             AdsWL.gameWLManager.loadTextures();
                 
 
         }
-        catch(Exception espp)
+        catch(Exception e)
         {
-            Debug.Log(espp.ToString());
+            Debug.Log(e.ToString());
         }
         
         StartCoroutine(adsWL.getAds());
@@ -106,7 +106,7 @@ public class GameBtnManager: MonoBehaviour
                break;       
         }
         
-        space = (5) * xScale;
+        space = 5 * xScale;
 
         for (int i = 0; i < AdsWL.gameWLManager.gameWLS.Count; i++)
         {
@@ -186,8 +186,6 @@ public class GameBtnManager: MonoBehaviour
 
     void ShowAdsFullads(GameWL gamewl)
     {
-        FileManager fileManager = new FileManager();
-
         Texture2D currentTexture = null;
         if (gamewl.texture == null)
             currentTexture = gameImgTmp;
@@ -223,8 +221,6 @@ public class GameBtnManager: MonoBehaviour
 
    void ShowAdsBtn(GameWL gamewl)
     {
-         FileManager fileManager = new FileManager();
- 
          Texture2D currentTexture = null;
          if (gamewl.texture ==null)
              currentTexture = gameImgTmp;

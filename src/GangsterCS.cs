@@ -40,14 +40,14 @@ public class GangsterCS : MonoBehaviour {
 	int rewardCoins = 0;
 	
 	public static GameObject playerObj = null;
-	float starTime = 0f;
+	float startTime = 0f;
 	
 	float TIMELONG = 10.5f;
 	
 	float beginShootTime = 0f;
 	float shootTimeInterval = 0.11f;
 	float bulletsPerClip = 30f;
-	float bc = 30f;
+	float clipSize = 30f;
 	
 	public static int fightingGCount = 0;
 	public static int randomWalkGCount = 0;
@@ -79,7 +79,7 @@ public class GangsterCS : MonoBehaviour {
 		cc = GetComponent<CharacterController>();
 		fireEffectParticleSystem = fireEffect.GetComponent<ParticleSystem>();
 		
-		bulletsPerClip = bc;
+		bulletsPerClip = clipSize;
 		if (gangsterPoints == null) {
 			gangsterPoints = GameObject.FindGameObjectsWithTag("GangstersPoint"+GameData.curMap);
 		}
@@ -217,7 +217,7 @@ public class GangsterCS : MonoBehaviour {
 				DoFindingPlayerAi();
 			break;
 			case GangsterStateCS.RandomWalk:
-				DoRandowWalkAi();
+				DoRandomWalkAi();
 			break;
 		}
 		
@@ -240,21 +240,21 @@ public class GangsterCS : MonoBehaviour {
 		if (!playerObj) {
 			playerObj = GameObject.Find("_Player");
 		}
-		if (starTime == 0) {
-			starTime = Time.time;
+		if (startTime == 0) {
+			startTime = Time.time;
 			TIMELONG = Random.Range(3f, 5f);
 		}
 		
-		if (Time.time - starTime >= TIMELONG) {
+		if (Time.time - startTime >= TIMELONG) {
 			moveTarget = null;
-			starTime = 0;
+			startTime = 0;
 			findingPlayerCount++;
 			// Exact Vector3 equality with last frame's position, so only a fully stopped agent
 			// matches. That resets the count and returns it to point-based roaming.
 			if (preGpos.Equals(transform.position)) {
 				bUseMoveTarget = true;
 				moveTarget = null;
-				starTime = 0;
+				startTime = 0;
 				findingPlayerCount = 0;
 			}
 		}
@@ -325,7 +325,7 @@ public class GangsterCS : MonoBehaviour {
 		}
 	}
 	
-	void DoRandowWalkAi() {
+	void DoRandomWalkAi() {
 		if (!randomWalkTarget) {
 			GameObject rWalkObj = null;
 			if (Random.value > 0.5f) {
@@ -389,23 +389,23 @@ public class GangsterCS : MonoBehaviour {
 				}
 				if (Distance2Pos(transform.position, man.destination) <= reachTargetDistance ) {
 					// On arrival, switches to a stationary shooting mode for 5.1–10.1 s. Setting
-					// starTime here keeps the default branch from drawing a new hold time.
+					// startTime here keeps the default branch from drawing a new hold time.
 					gFighting = (FIGHTINGCS)Random.Range((int)FIGHTINGCS.shoot, (int)FIGHTINGCS.crouch_shoot+1);
 					moveTarget = null;
-					starTime = Time.time;
+					startTime = Time.time;
 					TIMELONG = Random.Range(5.1f, 10.1f);
 				}
 			break;
 			default:
 				man.Stop();
-				if (starTime == 0) {
-					starTime = Time.time;
+				if (startTime == 0) {
+					startTime = Time.time;
 					TIMELONG = Random.Range(5.5f, 10.5f);
 				}
-				if (Time.time - starTime >= TIMELONG) {
+				if (Time.time - startTime >= TIMELONG) {
 					// None makes DoPlay draw a new mode next frame, which may be a moving one.
 					gFighting = FIGHTINGCS.None;
-					starTime = 0;
+					startTime = 0;
 				}
 			break;
 		}
@@ -514,9 +514,9 @@ public class GangsterCS : MonoBehaviour {
 		prePlayAnimName = name;
 		
 		if (bAk47 || gState == GangsterStateCS.Die) {
-			SendMessage("playAnimByName", ""+name, SendMessageOptions.DontRequireReceiver);
+			SendMessage("playAnimByName", name, SendMessageOptions.DontRequireReceiver);
 		} else {
-			SendMessage("playAnimByName", ""+name+"_m", SendMessageOptions.DontRequireReceiver);
+			SendMessage("playAnimByName", name+"_m", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
@@ -614,14 +614,14 @@ public class GangsterCS : MonoBehaviour {
 			towardPlayer = GameObject.Find("towardto").transform;
 		}
 		var target = Quaternion.LookRotation(towardPlayer.position - transform.position, Vector3.up);
-		Vector3 m_background;
-		m_background = (transform.rotation).eulerAngles;
+		Vector3 rotationChange;
+		rotationChange = transform.rotation.eulerAngles;
 		
 		transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * 5f);
-		m_background -= transform.rotation.eulerAngles;
+		rotationChange -= transform.rotation.eulerAngles;
 		
 		
-		if (Mathf.Abs(m_background.y) > 0.1f) {
+		if (Mathf.Abs(rotationChange.y) > 0.1f) {
 			
 			return true;
 		}
@@ -638,9 +638,9 @@ public class GangsterCS : MonoBehaviour {
 			towardPlayer = GameObject.Find("towardto").transform;
 		}
 		var target = towardPlayer.position;
-		RaycastHit hit2;
-		if (Physics.Linecast(headobj.position, target, out hit2, layerMask)) {
-			if (hit2.collider.gameObject.name != "_Player") {
+		RaycastHit hit;
+		if (Physics.Linecast(headobj.position, target, out hit, layerMask)) {
+			if (hit.collider.gameObject.name != "_Player") {
 				gState = GangsterStateCS.FindingPlayer;
 				if (GameData.curMap != 3) {
 					bUseMoveTarget = false;
@@ -665,9 +665,9 @@ public class GangsterCS : MonoBehaviour {
 			towardPlayer = GameObject.Find("towardto").transform;
 		}
 		var target = towardPlayer.position;
-		RaycastHit hit2;
-		if (Physics.Linecast(headobj.position, target, out hit2, layerMask)) {
-			if (hit2.collider.gameObject.name != "_Player") {
+		RaycastHit hit;
+		if (Physics.Linecast(headobj.position, target, out hit, layerMask)) {
+			if (hit.collider.gameObject.name != "_Player") {
 				return false;
 			}
 			return true;
@@ -677,7 +677,7 @@ public class GangsterCS : MonoBehaviour {
 	
 	void ReloadComplete() {
 		if (gState != GangsterStateCS.Die) {
-			bulletsPerClip = bc;
+			bulletsPerClip = clipSize;
 			gState = GangsterStateCS.Fighting;
 		}
 	}

@@ -136,9 +136,9 @@ public class TuiJian : MonoBehaviour {
 			
 			// Defense that would bring needDefenseScale down to 15, from needAttack/(0.0005*d+1) =
 			// 15; needAttack 32.5 gives about 2333.
-			float xxx = ((needAttack/15)-1)*2000;
+			float needDefense = ((needAttack/15)-1)*2000;
 			
-			addDefenseText2.text = GameData.adddefense0.Replace("DD",""+xxx);
+			addDefenseText2.text = GameData.adddefense0.Replace("DD",""+needDefense);
 			
 			addDefenseText2.text = addDefenseText2.text.Replace("XX",""+15);
 			
@@ -185,9 +185,7 @@ public class TuiJian : MonoBehaviour {
 			
 		}else if("BuyWPBtn2".Equals(btnname)){
 			// Unlocks only when Buy returns a positive value.
-			int iax = GameData.Buy(1,GameData.gunsPrice[tjIndex]);
-			
-			if(iax>0){
+			if(GameData.Buy(1,GameData.gunsPrice[tjIndex])>0){
 				UnlockTjGun();
 			}
 		}

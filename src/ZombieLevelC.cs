@@ -177,19 +177,19 @@ public class ZombieLevelC : MonoBehaviour {
 		}
 		
 		// Kill target repeats every 30 levels: level 29 needs 30, level 30 needs 1.
-		int ui = curSelectLevel+1;
-		ui = ui % 30;
-		if(ui == 0)
-			ui = 30;
+		int killCount = curSelectLevel+1;
+		killCount = killCount % 30;
+		if(killCount == 0)
+			killCount = 30;
 		
 		if(GameData.curMode == GameMode.CompetitiveMode){
-			task.text = (GameData.needKillG).Replace("$",""+ui);
+			task.text = (GameData.needKillG).Replace("$",""+killCount);
 		}else if(GameData.curMode == GameMode.ZombieMode){
-			task.text = (GameData.needKill).Replace("$",""+ui);
+			task.text = (GameData.needKill).Replace("$",""+killCount);
 		}else if(GameData.curMode == GameMode.MixedMode){
-			// Mixed split, example ui 10: 7 of one kind and 3 of the other.
-			int gc = (int)(ui*0.7f);
-			int zc = ui - gc;
+			// Mixed split, example killCount 10: 7 of one kind and 3 of the other.
+			int gc = (int)(killCount*0.7f);
+			int zc = killCount - gc;
 			task.text = (GameData.needKillGZ.Replace("$",""+gc)).Replace("%",""+zc);
 		}
 	}
@@ -240,7 +240,7 @@ public class ZombieLevelC : MonoBehaviour {
 		}
 		
 		// Opens with the highest reached level selected, on the last page.
-		curSelectLevel = maxLevel-0;
+		curSelectLevel = maxLevel;
 		
 		// Ceiling of maxLevel/8; maxLevel 8 gives 1 page, 9 gives 2.
 		curPage = pageCount = (maxLevel-1)/onePageLevel+1;
