@@ -113,9 +113,9 @@ public class ModeC : MonoBehaviour {
 		mTCount.text = string.Empty+GameData.mixedModeGCount;
 		ctAi.text = "Terrorist AI:" + (GameData.terroristsIntelligent);
 		// Inverse of OnIntelligentC: AI 51 puts the slider at 0.50.
-		ctUISlider.sliderValue = (int)(GameData.terroristsIntelligent-1) * (0.01f);
+		ctUISlider.sliderValue = (GameData.terroristsIntelligent-1) * 0.01f;
 		mtAi.text = "Enemy AI:" + (GameData.mixedIntelligent);
-		mtUISlider.sliderValue = (int)(GameData.mixedIntelligent-1) * (0.01f);
+		mtUISlider.sliderValue = (GameData.mixedIntelligent-1) * 0.01f;
 		preState = GameData.gameState;
 		GameData.gameState = GameState.GAMEMODE;
 		mode.SetActiveRecursively(true);	

@@ -136,7 +136,7 @@ public class StoreC : MonoBehaviour
     /// <summary>
     /// Number of level stars; stars and unstars must have at least this many entries.
     /// </summary>
-    private int weaponsCount = 5;                //每一页5个武器
+    private int starsCount = 5;
 
     /// <summary>
     /// Picks which shop sub-panel ShowStore opens: coin bank when true, item bundles when false.
@@ -181,9 +181,8 @@ public class StoreC : MonoBehaviour
     private void updateStoreData()
     {
         coins.text = "" + GameData.coinCount;
-        // Slot 6 of mineralCount is the counter shown as soul stones. The profile panel lists the
-        // same array in full.
-        soulStone.text = "" + GameData.mineralCount[6];
+        // The profile panel lists the whole mineralCount array.
+        soulStone.text = "" + GameData.mineralCount[(int)MineralClassify.SoulStone];
     }
 
     /// <summary>
@@ -321,7 +320,7 @@ public class StoreC : MonoBehaviour
                 defense2.text = GameData.adddefense2.Replace("$", ""+GameData.mapLv[GameData.curMap-1]);
                 // Damage estimate for the current map level: 2.5 * (lv² * 2.25 + 4). Example: lv 2
                 // gives 2.5 * (4 * 2.25 + 4) = 32.5.
-                float f = 2.5f * ((float)(GameData.mapLv[GameData.curMap-1] * GameData.mapLv[GameData.curMap-1]) * 2.25f + 4f);
+                float f = 2.5f * (GameData.mapLv[GameData.curMap-1] * GameData.mapLv[GameData.curMap-1] * 2.25f + 4f);
                 defense2.text = defense2.text.Replace("AA", "" + f);
                 defense2.text = defense2.text.Replace("SS", GameData.mapNames[GameData.curMap - 1]);
 
@@ -860,16 +859,16 @@ public class StoreC : MonoBehaviour
         }
         // Keeps the on-screen size proportional to each sprite's pixel size (see the factors set
         // in Start).
-        Vector3 scalabe;
-        scalabe.x = mainwp.atlas.GetSprite(mainwp.spriteName).inner.width * sXScale;
-        scalabe.y = mainwp.atlas.GetSprite(mainwp.spriteName).inner.height * sYScale;
-        scalabe.z = mainwp.transform.localScale.z;
-        mainwp.transform.localScale = scalabe;
+        Vector3 scale;
+        scale.x = mainwp.atlas.GetSprite(mainwp.spriteName).inner.width * sXScale;
+        scale.y = mainwp.atlas.GetSprite(mainwp.spriteName).inner.height * sYScale;
+        scale.z = mainwp.transform.localScale.z;
+        mainwp.transform.localScale = scale;
 
         dmg.text = "" + GameData.gunsAttackPower[curSelectWP];
         // The bar is full at twice the gun's base attack. Example: attack 60 with base 40 gives
         // 0.75.
-        dmgSlider.sliderValue = (float)(GameData.gunsAttackPower[curSelectWP]) / (float)(GameData.gunsAttackPowerPre[curSelectWP]*2);
+        dmgSlider.sliderValue = GameData.gunsAttackPower[curSelectWP] / (GameData.gunsAttackPowerPre[curSelectWP]*2);
         frate.text = "" + GameData.FRATES[curSelectWP];
         reload.text = "" + GameData.RELOAD[curSelectWP]+"S";
         cip.text = "" + GameData.gunsBulletsClip[curSelectWP];
@@ -927,7 +926,7 @@ public class StoreC : MonoBehaviour
         }
 
         // Lights one star per level. Example: level 3 lights stars 0-2 and shows unstars 3-4.
-        for (int i = 0; i < weaponsCount; i++)
+        for (int i = 0; i < starsCount; i++)
         {
             if (i < GameData.LV[curSelectWP])
             {
@@ -1067,10 +1066,10 @@ public class StoreC : MonoBehaviour
             UIAtlas.Sprite spr = mainwp.atlas.GetSprite(wps[i].spriteName);
             if (spr != null)
             {
-                scalabe.x = spr.inner.width *sXScale2;
-                scalabe.y = spr.inner.height * sYScale2;
-                scalabe.z = wps[i].transform.localScale.z;
-                wps[i].transform.localScale = scalabe;
+                scale.x = spr.inner.width *sXScale2;
+                scale.y = spr.inner.height * sYScale2;
+                scale.z = wps[i].transform.localScale.z;
+                wps[i].transform.localScale = scale;
             }
             
 

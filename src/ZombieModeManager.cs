@@ -233,12 +233,11 @@ public class ZombieModeManager : MonoBehaviour
 
         //大于总数 总数小于当前波
         int tempCount = needKillCount - killedCount;
-        int tempCountPerWave = countPerWave;
         int tempCreateCount;
-        if (tempCountPerWave > tempCount)
+        if (countPerWave > tempCount)
             tempCreateCount = tempCount;
         else
-            tempCreateCount = tempCountPerWave;
+            tempCreateCount = countPerWave;
 
         GameData.ClearAll();
 
