@@ -109,62 +109,62 @@ public class LuckySpinnerC : MonoBehaviour {
 			luckyCount = 200;
 			break;
 		case 1://soul stone
-			GameData.saveMineralCount (6, GameData.mineralCount [6] + 1);
+			GameData.saveMineralCount ((int)MineralClassify.SoulStone, GameData.mineralCount [(int)MineralClassify.SoulStone] + 1);
 			luckySpriteName = string.Empty + MineralClassify.SoulStone;
 			luckyCount = 1;
 			break;
 		case 2://iron
-			GameData.saveMineralCount (0, GameData.mineralCount [0] + 1);
+			GameData.saveMineralCount ((int)MineralClassify.IronOre, GameData.mineralCount [(int)MineralClassify.IronOre] + 1);
 			luckySpriteName = string.Empty + MineralClassify.IronOre;
 			luckyCount = 1;
 			break;
 		case 3://aluminum
-			GameData.saveMineralCount (1, GameData.mineralCount [1] + 1);
+			GameData.saveMineralCount ((int)MineralClassify.AluminumOre, GameData.mineralCount [(int)MineralClassify.AluminumOre] + 1);
 			luckySpriteName = string.Empty + MineralClassify.AluminumOre;
 			luckyCount = 1;
 			break;
 		case 4://manganese
-			GameData.saveMineralCount (2, GameData.mineralCount [2] + 1);
+			GameData.saveMineralCount ((int)MineralClassify.Manganeseore, GameData.mineralCount [(int)MineralClassify.Manganeseore] + 1);
 			luckySpriteName = string.Empty + MineralClassify.Manganeseore;
 			luckyCount = 1;
 			break;
 		case 5://gold
-			GameData.saveMineralCount (3, GameData.mineralCount [3] + 1);
+			GameData.saveMineralCount ((int)MineralClassify.GoldOre, GameData.mineralCount [(int)MineralClassify.GoldOre] + 1);
 			luckySpriteName = string.Empty + MineralClassify.GoldOre;
 			luckyCount = 1;
 			break;
 		case 6://titanium
-			GameData.saveMineralCount (4, GameData.mineralCount [4] + 1);
+			GameData.saveMineralCount ((int)MineralClassify.TitaniumOre, GameData.mineralCount [(int)MineralClassify.TitaniumOre] + 1);
 			luckySpriteName = string.Empty + MineralClassify.TitaniumOre;
 			luckyCount = 1;
 			break;
 		case 7://diamond
-			GameData.saveMineralCount (5, GameData.mineralCount [5]+1);
+			GameData.saveMineralCount ((int)MineralClassify.BloodDiamond, GameData.mineralCount [(int)MineralClassify.BloodDiamond]+1);
 			luckySpriteName = string.Empty + MineralClassify.BloodDiamond;
 			luckyCount = 1;
 			break;
 		case 8://gloves3
-			GameData.savePropCount(0,2,GameData.GlovesCP[0,2]+1,true);
+			GameData.savePropCount((int)PropsClassify.Gloves,2,GameData.GlovesCP[0,2]+1,true);
 			luckySpriteName = string.Empty+PropsClassify.Gloves + 3;
 			luckyCount = 1;
 			break;
 		case 9://g3
-			GameData.savePropCount(3,2,GameData.GrenadeCP[0,2]+5,true);
+			GameData.savePropCount((int)PropsClassify.Grenade,2,GameData.GrenadeCP[0,2]+5,true);
 			luckySpriteName = string.Empty+PropsClassify.Grenade + 3;
 			luckyCount = 5;
 			break;
 		case 10://m1
-			GameData.savePropCount(2,0,GameData.MedicalCP[0,0]+5,true);
+			GameData.savePropCount((int)PropsClassify.Medical,0,GameData.MedicalCP[0,0]+5,true);
 			luckySpriteName = string.Empty+PropsClassify.Medical + 1;
 			luckyCount = 5;
 			break;
 		case 11://a2
-			GameData.savePropCount(1,1,GameData.ArmorCP[0,1]+1,true);
+			GameData.savePropCount((int)PropsClassify.Armor,1,GameData.ArmorCP[0,1]+1,true);
 			luckySpriteName = string.Empty+PropsClassify.Armor + 2;
 			luckyCount = 1;
 			break;
 		case 12://d1
-			GameData.savePropCount(4,0,GameData.DecoyCP[0,0]+1,true);
+			GameData.savePropCount((int)PropsClassify.Decoy,0,GameData.DecoyCP[0,0]+1,true);
 			luckySpriteName = string.Empty+PropsClassify.Decoy + 1;
 			luckyCount = 1;
 			break;

@@ -78,8 +78,7 @@ public class RecommendC : MonoBehaviour
     public void updateRecommend()
     {
         coins.text = "" + GameData.coinCount;
-        // Index 6 of mineralCount is the balance shown on the soulStone label.
-        soulStone.text = "" + GameData.mineralCount[6];
+        soulStone.text = "" + GameData.mineralCount[(int)MineralClassify.SoulStone];
     }
 
     public void RecommendBtnResponse(string btnname)
@@ -238,21 +237,20 @@ public class RecommendC : MonoBehaviour
         updateMainSubGun();
 
         // Sprite names are the PropsClassify value plus a 1-based variant: selected index 0 gives
-        // suffix 1. Medical and decoy always use variant 1. curSelectedProps order is 0 gloves, 1
-        // armor, 2 medical, 3 grenade, 4 decoy.
-        armor.spriteName = "" + PropsClassify.Armor + (GameData.curSelectedProps[1] + 1);
-        gloves.spriteName = "" + PropsClassify.Gloves + (GameData.curSelectedProps[0] + 1);
-        grenade.spriteName = "" + PropsClassify.Grenade + (GameData.curSelectedProps[3] + 1);
+        // suffix 1. Medical and decoy always use variant 1.
+        armor.spriteName = "" + PropsClassify.Armor + (GameData.curSelectedProps[(int)PropsClassify.Armor] + 1);
+        gloves.spriteName = "" + PropsClassify.Gloves + (GameData.curSelectedProps[(int)PropsClassify.Gloves] + 1);
+        grenade.spriteName = "" + PropsClassify.Grenade + (GameData.curSelectedProps[(int)PropsClassify.Grenade] + 1);
         medical.spriteName = "" + PropsClassify.Medical + (1);
         decoy.spriteName = "" + PropsClassify.Decoy + (1);
 
         // Row 0 of each CP table is the owned count. Zero or less hides the icon and shows the
         // matching noPropsStr text.
-        int count = GameData.ArmorCP[0, GameData.curSelectedProps[1]];
+        int count = GameData.ArmorCP[0, GameData.curSelectedProps[(int)PropsClassify.Armor]];
         armorLabel[0].text = "X" + count;
         if (count <= 0)
         {
-            armorLabel[1].text = GameData.noPropsStr[1];
+            armorLabel[1].text = GameData.noPropsStr[(int)PropsClassify.Armor];
             armorLabel[1].gameObject.SetActiveRecursively(true);
             armor.gameObject.SetActiveRecursively(false);
         }
@@ -262,11 +260,11 @@ public class RecommendC : MonoBehaviour
             armorLabel[1].gameObject.SetActiveRecursively(false);
         }
 
-        count = GameData.GlovesCP[0, GameData.curSelectedProps[0]];
+        count = GameData.GlovesCP[0, GameData.curSelectedProps[(int)PropsClassify.Gloves]];
         glovesLabel[0].text = "X" + count;
         if (count <= 0)
         {
-            glovesLabel[1].text = GameData.noPropsStr[0];
+            glovesLabel[1].text = GameData.noPropsStr[(int)PropsClassify.Gloves];
             glovesLabel[1].gameObject.SetActiveRecursively(true);
             gloves.gameObject.SetActiveRecursively(false);
 
@@ -279,14 +277,14 @@ public class RecommendC : MonoBehaviour
             gloves.gameObject.SetActiveRecursively(true);
             glovesLabel[1].gameObject.SetActiveRecursively(false);
 
-            FingerEvent.lSize = GameData.GlovesCP[2, GameData.curSelectedProps[0]] * AdjustGui.xScale;
+            FingerEvent.lSize = GameData.GlovesCP[2, GameData.curSelectedProps[(int)PropsClassify.Gloves]] * AdjustGui.xScale;
         }
 
-        count = GameData.GrenadeCP[0, GameData.curSelectedProps[3]];
+        count = GameData.GrenadeCP[0, GameData.curSelectedProps[(int)PropsClassify.Grenade]];
         grenadeLabel[0].text = "X" + count;
         if (count <= 0)
         {
-            grenadeLabel[1].text = GameData.noPropsStr[3];
+            grenadeLabel[1].text = GameData.noPropsStr[(int)PropsClassify.Grenade];
             grenadeLabel[1].gameObject.SetActiveRecursively(true);
             grenade.gameObject.SetActiveRecursively(false);
         }
@@ -296,11 +294,11 @@ public class RecommendC : MonoBehaviour
             grenadeLabel[1].gameObject.SetActiveRecursively(false);
         }
 
-        count = GameData.MedicalCP[0, GameData.curSelectedProps[2]];
+        count = GameData.MedicalCP[0, GameData.curSelectedProps[(int)PropsClassify.Medical]];
         medicalLabel[0].text = "X" + count;
         if (count <= 0)
         {
-            medicalLabel[1].text = GameData.noPropsStr[2];
+            medicalLabel[1].text = GameData.noPropsStr[(int)PropsClassify.Medical];
             medicalLabel[1].gameObject.SetActiveRecursively(true);
             medical.gameObject.SetActiveRecursively(false);
         }
@@ -313,11 +311,11 @@ public class RecommendC : MonoBehaviour
         // Decoys only apply in zombie mode. In other modes the whole decoy row is hidden.
         if (GameData.curMode == GameMode.ZombieMode)
         {
-            count = GameData.DecoyCP[0, GameData.curSelectedProps[4]];
+            count = GameData.DecoyCP[0, GameData.curSelectedProps[(int)PropsClassify.Decoy]];
             decoyLabel[0].text = "X" + count;
             if (count <= 0)
             {
-                decoyLabel[1].text = GameData.noPropsStr[4];
+                decoyLabel[1].text = GameData.noPropsStr[(int)PropsClassify.Decoy];
                 decoyLabel[1].gameObject.SetActiveRecursively(true);
                 decoy.gameObject.SetActiveRecursively(false);
             }
